@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes {
 	static GameObject credits;
@@ -23,6 +24,39 @@ public static class Scenes {
 	}
 
 	public static void Level() {
+		GameObject prefabs = new GameObject("Prefabs") { activeSelf = false };
+		GameObject player = new GameObject("Player");
+		movement walk = player.AddComponent<movement>();
+		walk.walkSpeed = 3;
+		walk.sprintSpeed = 6;
+		player.AddComponent<AudioSource>().volume = 0;
+		GameObject camera = Make("Camera", player, 0, 1.6f, 0);
+		camera.AddComponent<CameraShake>();
+		GameObject hands = Make("Hands", camera, 0, 0, 0);
+		ShootingController gun = hands.AddComponent<ShootingController>();
+		gun.handAnim = hands.AddComponent<Animator>();
+		gun.handAnim.states = new[] { new AnimatorStateInfo("idle"), new AnimatorStateInfo("Reload", "Reload", 1), new AnimatorStateInfo("Run", "Running") };
+		gun.fireTransform = Make("Fire", hands, 0, -.2f, .8f).transform;
+		gun.bulletTransform = Make("BulletSpawn", hands, 0, 0, .6f).transform;
+		gun.camScript = camera.AddComponent<CameraRotationUpDown>();
+		gun.fireAud = hands.AddComponent<AudioSource>();
+		gun.reloadAud = hands.AddComponent<AudioSource>();
+		gun.cam = camera.AddComponent<Camera>();
+		gun.bulletFore = 5000;
+		gun.ammoText = new GameObject("AmmoText").AddComponent<Text>();
+		gun.muzzleFlare = Make("MuzzleFlare", prefabs, 0, 0, 0);
+		gun.muzzleFlare.AddComponent<Light>();
+		gun.muzzleFlare.AddComponent<DestroyOnLoad>();
+		gun.bullet = Make("Bullet", prefabs, 0, 0, 0);
+		gun.bullet.AddComponent<Rigidbody>();
+		gun.bullet.AddComponent<Collider>().radius = .1f;
+		GameObject hit = Make("HitEffect", prefabs, 0, 0, 0);
+		hit.AddComponent<ParticleSystem>();
+		hit.AddComponent<DestroyOnLoad>();
+		gun.bullet.AddComponent<Bullet>().hitPerticle = hit;
+		GameObject wall = Make("Wall", null, 0, 0, 40);
+		wall.AddComponent<Renderer>().materials[0].color = new Color(.5f, .5f, .5f);
+		wall.AddComponent<Collider>().radius = 15;
 	}
 
 	static GameObject Make(string name, GameObject parent, float x, float y, float z) {
@@ -37,8 +71,21 @@ public static class Scenes {
 			yield return "credits=" + (credits.activeSelf ? $"{credits.transform.position.y:0.00}" : "off");
 		} else if (Engine.scene == 1) {
 			yield return "camera=" + State(introCamera, "Intro", "Stay");
+		} else {
+			movement player = Object.FindObjectsOfType<movement>().FirstOrDefault();
+			if (player == null) {
+				yield return "player=off";
+			} else {
+				ShootingController gun = player.GetComponentInChildren<ShootingController>();
+				Vector3 p = player.transform.position;
+				yield return $"pos={p.x:0.00},{p.y:0.00},{p.z:0.00} yaw={Angle(player.transform.eulerAngles.y):0.00} pitch={Angle(gun.cam.transform.eulerAngles.x):0.00} fov={gun.cam.fieldOfView:0.00}";
+				yield return $"hands={State(gun.handAnim, "idle", "Reload", "Run")} ads={Flag(gun.handAnim, "ADS")} walk={Flag(gun.handAnim, "Walk")} run={Flag(gun.handAnim, "Running")} ammo=\"{gun.ammoText.text}\"";
+			}
+			yield return $"bullets={Object.FindObjectsOfType<Bullet>().Length} flares={Object.FindObjectsOfType<Light>().Length} hits={Object.FindObjectsOfType<ParticleSystem>().Length}";
 		}
 	}
 
 	static string State(Animator animator, params string[] names) => names.First(n => animator.GetCurrentAnimatorStateInfo(0).IsName(n));
+	static int Flag(Animator animator, string name) => animator.GetBool(name) ? 1 : 0;
+	static float Angle(float degrees) => degrees > 180 ? degrees - 360 : degrees;
 }

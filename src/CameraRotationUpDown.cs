@@ -10,14 +10,14 @@ public class CameraRotationUpDown : MonoBehaviour {
     }
     void Update() {
         // Pitch stays between -35 and 45 degrees. Past a limit, only mouse movement back toward
-        // the range is applied.
+        // the range is applied; at a limit too.
         if (xRotation > -35 && xRotation < 45) {
             xRotation -= Input.GetAxis("Mouse Y");
-        } else if (xRotation < -35) {
+        } else if (xRotation <= -35) {
             if (Input.GetAxis("Mouse Y") < 0) {
                 xRotation -= Input.GetAxis("Mouse Y");
             }
-        } else if (xRotation > 45 && Input.GetAxis("Mouse Y") > 0) {
+        } else if (xRotation >= 45 && Input.GetAxis("Mouse Y") > 0) {
             xRotation -= Input.GetAxis("Mouse Y");
         }
 

@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // Each test plays the start's scenes from typed lines and reads the last status line.
 public class GameTests {
@@ -11,6 +13,8 @@ public class GameTests {
 	}
 
 	static string On(params string[] lines) => lines.Select(Program.Play).ToList().Last() + " ";
+
+	static string Level(params string[] lines) => Play(lines.Prepend("x300").Prepend("click StartGame 1").ToArray());
 
 	[Fact]
 	public void StartLoadsTheIntro() => Assert.StartsWith("scene=1 ", Play("click StartGame 1"));
@@ -37,5 +41,50 @@ public class GameTests {
 	public void IntroLoadsTheLevelInStay() {
 		Assert.EndsWith("camera=Intro ", Play("click StartGame 1", "x170"));
 		Assert.StartsWith("scene=2 ", On("x20"));
+	}
+
+	[Fact]
+	public void WalksSprintsStrafesAndTurns() {
+		Assert.Contains("pos=0.00,0.00,3.00 ", Level("W x60"));
+		Assert.Contains("pos=0.00,0.00,9.00 ", On("W LeftShift x60"));
+		Assert.Contains("pos=2.40,0.00,12.00 yaw=20.00 ", On("W LeftShift Mouse1 x60", "D x60", "mx=2 x10"));
+	}
+
+	[Fact]
+	public void LooksUpAndDownWithinLimitsAndRecoils() {
+		Assert.Contains("pitch=-35.00 ", Level("my=1 x40"));
+		Assert.Contains("pitch=45.00 ", On("my=-1 x90"));
+		Assert.Contains("pitch=24.97 ", On("my=1 x20", "Mouse0", ""));
+	}
+
+	[Fact]
+	public void ShootsAimsRunsAndReloads() {
+		Assert.Contains("hands=idle ", Level("R"));
+		Assert.Contains("ammo=\"1 I 2\" bullets=1 flares=1 ", On("Mouse0"));
+		Assert.Contains("ads=1 ", On("Mouse1"));
+		Assert.Contains("ammo=\"0 I 2\" bullets=2 flares=0 ", On("Mouse0", "", "Mouse0"));
+		Assert.Contains("hands=Reload ads=0 walk=0 run=0 ammo=\"2 I 2\" ", On("R x5"));
+		Assert.Contains("ammo=\"2 I 2\" bullets=2 flares=0 ", On("Mouse0"));
+		Assert.Contains("walk=1 ", On("x60", "W"));
+		Assert.Contains("fov=70.00 hands=Run ads=0 walk=0 run=1 ammo=\"2 I 2\" ", On("W LeftShift x20", "W LeftShift Mouse0"));
+	}
+
+	[Fact]
+	public void BulletLeavesAHitEffectOfTheWallsColour() {
+		string status = Level("Mouse0");
+		while (status.Contains("hits=0 ")) {
+			Assert.Contains("bullets=1 ", status);
+			status = On("");
+		}
+		Assert.Contains("bullets=0 ", status);
+		Assert.Equal(.5f, Object.FindObjectsOfType<ParticleSystem>()[0].startColor.g);
+	}
+
+	[Fact]
+	public void EffectsGoOnTheirSecondFrame() {
+		Assert.Contains("flares=1 ", Level("Mouse0", ""));
+		Assert.Contains("flares=0 ", On(""));
+		while (On("").Contains("hits=0 ")) { }
+		Assert.Contains("hits=0 ", On(""));
 	}
 }
