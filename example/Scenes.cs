@@ -3,11 +3,15 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.AI;
 using UnityEngine.UI;
 
 public static class Scenes {
-	static GameObject credits;
+	static GameObject credits, restart;
 	static Animator introCamera;
+	static Scrollbar rage;
+	static Image vignette;
+	static CameraShake shake;
 
 	public static void Menu() {
 		credits = Make("credits", null, 0, -300, 0);
@@ -31,7 +35,7 @@ public static class Scenes {
 		walk.sprintSpeed = 6;
 		player.AddComponent<AudioSource>().volume = 0;
 		GameObject camera = Make("Camera", player, 0, 1.6f, 0);
-		camera.AddComponent<CameraShake>();
+		shake = camera.AddComponent<CameraShake>();
 		GameObject hands = Make("Hands", camera, 0, 0, 0);
 		ShootingController gun = hands.AddComponent<ShootingController>();
 		gun.handAnim = hands.AddComponent<Animator>();
@@ -57,6 +61,44 @@ public static class Scenes {
 		GameObject wall = Make("Wall", null, 0, 0, 40);
 		wall.AddComponent<Renderer>().materials[0].color = new Color(.5f, .5f, .5f);
 		wall.AddComponent<Collider>().radius = 15;
+
+		rage = new GameObject("Scrollbar").AddComponent<Scrollbar>();
+		vignette = new GameObject("Vignette").AddComponent<Image>();
+		restart = new GameObject("RestartPanel") { activeSelf = false };
+		restart.AddComponent<Meniu>();
+		foreach (float x in new[] { -4f, 0, 4 }) {
+			Make("Target", null, x, 0, 10).tag = "Target";
+		}
+		GameObject kid = Make("Kid", prefabs, 0, 0, 0);
+		AiController ai = kid.AddComponent<AiController>();
+		ai.agent = kid.AddComponent<NavMeshAgent>();
+		ai.agent.speed = 2;
+		ai.agent.stoppingDistance = .5f;
+		ai.anim = kid.AddComponent<Animator>();
+		ai.destinations = new Transform[3];
+		ai.escapeDestinations = new[] { new Vector3(-100, 0, 60), new Vector3(100, 0, 60) };
+		ai.hairColor = ai.skinColor = ai.topColor = ai.legColor = new[] { new Color(1, 0, 0), new Color(0, 0, 1) };
+		ai.amountOfDances = 2;
+		ai.audioClips = new[] { new AudioClip(), new AudioClip() };
+		ai.speed = .0002f;
+		kid.AddComponent<AudioSource>();
+		kid.AddComponent<Renderer>().materials = new[] { new Material(), new Material(), new Material(), new Material() };
+		kid.AddComponent<CapsuleCollider>().height = 4;
+		kid.AddComponent<Health>().aiController = ai;
+		foreach (float x in new[] { -20f, 20 }) {
+			Make("SpawnPoint", null, x, 0, 30).AddComponent<SpawnPoint>().kidPrefab = kid;
+		}
+		RageDeath death = player.AddComponent<RageDeath>();
+		death.rageScrollbar = rage;
+		death.ragdoll = Make("Ragdoll", prefabs, 0, 0, 0);
+		Make("Body", death.ragdoll, 0, 1, 0).AddComponent<Rigidbody>();
+		death.explostionForce = 500;
+		death.vignette = vignette;
+		death.cam = camera.transform;
+		death.col = new Color(1, 0, 0, 0);
+		death.cameraShakeScript = shake;
+		death.shakeAmount = .05f;
+		death.restartPanel = restart;
 	}
 
 	static GameObject Make(string name, GameObject parent, float x, float y, float z) {
@@ -82,6 +124,12 @@ public static class Scenes {
 				yield return $"hands={State(gun.handAnim, "idle", "Reload", "Run")} ads={Flag(gun.handAnim, "ADS")} walk={Flag(gun.handAnim, "Walk")} run={Flag(gun.handAnim, "Running")} ammo=\"{gun.ammoText.text}\"";
 			}
 			yield return $"bullets={Object.FindObjectsOfType<Bullet>().Length} flares={Object.FindObjectsOfType<Light>().Length} hits={Object.FindObjectsOfType<ParticleSystem>().Length}";
+			IEnumerable<string> kids = Object.FindObjectsOfType<AiController>().Select(k => (k.runningAway ? "fleeing" : k.anim.GetInteger("DanceID") > 0 ? "dancing" : "walking") + $":{k.GetComponent<Health>().health:0.00}");
+			yield return $"kids={(kids.Any() ? string.Join(",", kids) : "none")} rage={rage.size:0.00} vignette={vignette.color.a:0.00}";
+			if (player != null) {
+				yield return $"volume={player.GetComponent<AudioSource>().volume:0.00}";
+			}
+			yield return $"shake={shake.shakeAmount:0.00} restart={(restart.activeSelf ? "on" : "off")}";
 		}
 	}
 

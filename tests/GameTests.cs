@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -15,6 +16,8 @@ public class GameTests {
 	static string On(params string[] lines) => lines.Select(Program.Play).ToList().Last() + " ";
 
 	static string Level(params string[] lines) => Play(lines.Prepend("x300").Prepend("click StartGame 1").ToArray());
+
+	static Scrollbar Rage => GameObject.Find("Scrollbar").GetComponent<Scrollbar>();
 
 	[Fact]
 	public void StartLoadsTheIntro() => Assert.StartsWith("scene=1 ", Play("click StartGame 1"));
@@ -86,5 +89,64 @@ public class GameTests {
 		Assert.Contains("flares=0 ", On(""));
 		while (On("").Contains("hits=0 ")) { }
 		Assert.Contains("hits=0 ", On(""));
+	}
+
+	[Fact]
+	public void KidsSpawnEverShorterIntervals() {
+		Assert.Contains("kids=none ", Level());
+		Assert.Contains("kids=walking:100.00,walking:100.00 ", On("x610"));
+		SpawnPoint[] spawns = Object.FindObjectsOfType<SpawnPoint>();
+		Array.ForEach(spawns, s => s.spawnInterval = 6.2f);
+		On("x800");
+		Assert.All(spawns, s => Assert.Equal(5.7f, s.spawnInterval, 3));
+	}
+
+	[Fact]
+	public void KidsDanceAtTargetsAndFillTheBar() {
+		Level("x1500");
+		AiController kid = Object.FindObjectsOfType<AiController>().First(k => k.anim.GetInteger("DanceID") > 0);
+		Assert.Contains(GameObject.FindGameObjectsWithTag("Target"), t => (t.transform.position - kid.transform.position).magnitude < .5f);
+		Assert.Same(kid.audioClips[kid.anim.GetInteger("DanceID") - 1], kid.GetComponent<AudioSource>().clip);
+		Assert.Contains(kid.GetComponent<Renderer>().materials[2].color, kid.topColor);
+		float rage = Rage.size;
+		Assert.Contains($"vignette={rage * .8f:0.00}", On(""));
+		Assert.True(Rage.size > rage);
+	}
+
+	[Fact]
+	public void KidsShotTwiceFleeAndGo() {
+		Level("x1500");
+		Vector3 p = Object.FindObjectsOfType<AiController>().Where(k => k.anim.GetInteger("DanceID") > 0).Select(k => k.transform.position).OrderBy(p => p.magnitude).First();
+		On($"mx={Math.Atan2(p.x, p.z) * 180 / Math.PI}");
+		Assert.Contains("dancing:50.00", On("Mouse0", "x10"));
+		Assert.Contains("fleeing:0.00", On("Mouse0", "x10"));
+		AiController fled = Object.FindObjectsOfType<AiController>().Single(k => k.runningAway);
+		Assert.False(fled.GetComponent<CapsuleCollider>().enabled);
+		On("x1180");
+		Assert.Contains(fled, Object.FindObjectsOfType<AiController>());
+		On("x20");
+		Assert.DoesNotContain(fled, Object.FindObjectsOfType<AiController>());
+	}
+
+	[Fact]
+	public void RageSoundsShakesAndEndsThePlayer() {
+		Level();
+		foreach ((float size, string volume) in new[] { (.5f, "0.00 shake=0.00"), (.79f, "0.08 shake=0.00"), (.81f, "0.08 shake=0.05") }) {
+			Rage.size = size;
+			Assert.Contains("volume=" + volume, On(""));
+		}
+		Rage.size = 1;
+		Assert.Contains("player=off bullets=0 flares=0 hits=0 kids=none rage=1.00 vignette=0.80 shake=0.05 restart=on", On(""));
+		Assert.True(Object.FindObjectsOfType<Rigidbody>().Single().velocity.z > 0);
+		Transform cam = Object.FindObjectsOfType<Camera>().Single().transform;
+		Assert.Same(cam, cam.root);
+	}
+
+	[Fact]
+	public void RestartPlaysTheLevelAnew() {
+		Level();
+		Rage.size = 1;
+		Assert.Contains("pos=0.00,0.00,0.00 ", On("", "click StartGame 2"));
+		Assert.Contains("rage=0.00 vignette=0.00 volume=0.00 shake=0.00 restart=off", On(""));
 	}
 }
