@@ -9,8 +9,8 @@ public class CameraRotationUpDown : MonoBehaviour {
         xRotation = transform.eulerAngles.x;
     }
     void Update() {
-        // Pitch stays between -35 and 45 degrees. Past a limit, only mouse movement back toward
-        // the range is applied; at a limit too.
+        // Pitch stays between -35 and 45 degrees. At or past a limit, only mouse movement back toward
+        // the range is applied.
         if (xRotation > -35 && xRotation < 45) {
             xRotation -= Input.GetAxis("Mouse Y");
         } else if (xRotation <= -35) {

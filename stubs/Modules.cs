@@ -6,18 +6,19 @@ namespace UnityEngine.AI {
 		public float speed = 3.5f, stoppingDistance;
 		public bool updateRotation = true;
 		public Vector3 velocity;
-		Vector3 destination;
+		Vector3? destination;
 
-		public float remainingDistance => (destination - transform.position).magnitude;
+		public float remainingDistance => ((destination ?? transform.position) - transform.position).magnitude;
 		public void SetDestination(Vector3 target) { destination = target; }
 
 		internal void Step() {
-			Vector3 way = destination - transform.position;
-			if (remainingDistance > 0 && remainingDistance >= stoppingDistance) {
+			float left = remainingDistance;
+			if (left > 0 && left >= stoppingDistance) {
+				Vector3 way = destination.Value - transform.position;
 				if (updateRotation) {
 					transform.eulerAngles = new Vector3(0, MathF.Atan2(way.x, way.z) * 180 / MathF.PI, 0);
 				}
-				transform.position += way * Math.Min(speed * Time.deltaTime / way.magnitude, 1);
+				transform.position += way * Math.Min(speed * Time.deltaTime / left, 1);
 			}
 		}
 	}
