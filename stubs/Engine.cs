@@ -345,9 +345,10 @@ public class Rigidbody : Component {
 	internal void Step() {
 		Collider own = GetComponent<Collider>();
 		int steps = own == null ? 1 : 1 + (int)(velocity.magnitude * Time.deltaTime / own.radius);
+		Collider[] others = own?.enabled == true ? FindObjectsOfType<Collider>() : new Collider[0];
 		for (int i = 0; i < steps; i++) {
 			transform.position += velocity * Time.deltaTime / steps;
-			Collider hit = FindObjectsOfType<Collider>().FirstOrDefault(c => own != null && own.enabled && c != own && c.enabled && Touches(own, c) && Engine.contacts.Add((own, c)));
+			Collider hit = others.FirstOrDefault(c => c != own && c.enabled && Touches(own, c) && Engine.contacts.Add((own, c)));
 			if (hit != null) {
 				velocity = default;
 				Engine.Send(gameObject, "OnCollisionEnter", new Collision { gameObject = hit.gameObject });
