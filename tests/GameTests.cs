@@ -19,6 +19,8 @@ public class GameTests {
 
 	static Scrollbar Rage => GameObject.Find("Scrollbar").GetComponent<Scrollbar>();
 
+	static AiController[] Kids => Object.FindObjectsOfType<AiController>();
+
 	[Fact]
 	public void StartLoadsTheIntro() => Assert.StartsWith("scene=1 ", Play("click StartGame 1"));
 
@@ -104,7 +106,7 @@ public class GameTests {
 	[Fact]
 	public void KidsDanceAtTargetsAndFillTheBar() {
 		Level("x1500");
-		AiController kid = Object.FindObjectsOfType<AiController>().First(k => k.anim.GetInteger("DanceID") > 0);
+		AiController kid = Kids.First(k => k.anim.GetInteger("DanceID") > 0);
 		Assert.Contains(GameObject.FindGameObjectsWithTag("Target"), t => (t.transform.position - kid.transform.position).magnitude < .5f);
 		Assert.Same(kid.audioClips[kid.anim.GetInteger("DanceID") - 1], kid.GetComponent<AudioSource>().clip);
 		Assert.Contains(kid.GetComponent<Renderer>().materials[2].color, kid.topColor);
@@ -116,16 +118,16 @@ public class GameTests {
 	[Fact]
 	public void KidsShotTwiceFleeAndGo() {
 		Level("x1500");
-		Vector3 p = Object.FindObjectsOfType<AiController>().Where(k => k.anim.GetInteger("DanceID") > 0).Select(k => k.transform.position).OrderBy(p => p.magnitude).First();
+		Vector3 p = Kids.Where(k => k.anim.GetInteger("DanceID") > 0).Select(k => k.transform.position).OrderBy(p => p.magnitude).First();
 		On($"mx={Math.Atan2(p.x, p.z) * 180 / Math.PI}");
 		Assert.Contains("dancing:50.00", On("Mouse0", "x10"));
 		Assert.Contains("fleeing:0.00", On("Mouse0", "x10"));
-		AiController fled = Object.FindObjectsOfType<AiController>().Single(k => k.runningAway);
+		AiController fled = Kids.Single(k => k.runningAway);
 		Assert.False(fled.GetComponent<CapsuleCollider>().enabled);
 		On("x1180");
-		Assert.Contains(fled, Object.FindObjectsOfType<AiController>());
+		Assert.Contains(fled, Kids);
 		On("x20");
-		Assert.DoesNotContain(fled, Object.FindObjectsOfType<AiController>());
+		Assert.DoesNotContain(fled, Kids);
 	}
 
 	[Fact]
