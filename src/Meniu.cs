@@ -11,7 +11,9 @@ public class Meniu : MonoBehaviour {
         Application.Quit();
     }
     public void StartCredits() {
-        StartCoroutine("RollCredits");
+        if (!credits.activeSelf) {
+            StartCoroutine("RollCredits");
+        }
     }
     IEnumerator RollCredits() {
         Vector3 lol=credits.transform.position;

@@ -28,6 +28,7 @@ public class GameTests {
 	public void CreditsRollThenHideAndGoBack() {
 		Assert.EndsWith("credits=-298.00 ", Play("click StartCredits"));
 		Assert.EndsWith("credits=2.00 ", On("x300"));
+		Assert.EndsWith("credits=3.00 ", On("click StartCredits"));
 		Assert.EndsWith("credits=off ", On("x300"));
 		Assert.EndsWith("credits=-298.00 ", On("click StartCredits"));
 	}
