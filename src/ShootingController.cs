@@ -50,7 +50,7 @@ public class ShootingController : MonoBehaviour {
             if (!handAnim.GetCurrentAnimatorStateInfo(0).IsName("Reload") && !handAnim.GetCurrentAnimatorStateInfo(0).IsName("Run")) {
                 // n sets the jitter of the flare's position and light intensity.
                 Vector3 offset = new Vector3(Random.Range(-n, n), Random.Range(-n, n), Random.Range(-n, n));
-                GameObject muzzleFlareins = Instantiate(muzzleFlare, fireTransform.position + offset, transform.rotation) as GameObject;
+                GameObject muzzleFlareins = Instantiate(muzzleFlare, fireTransform.position + offset, transform.rotation);
                 muzzleFlareins.GetComponent<Light>().intensity += Random.Range(-n, n);
                 // Hands the camera a recoil lasting recoilT seconds.
                 camScript.recoilTime = recoilT;
@@ -71,6 +71,6 @@ public class ShootingController : MonoBehaviour {
             ammo = 2;
         }
         // Shows current rounds against the fixed capacity of 2.
-        ammoText.text=ammo.ToString()+" I 2";
+        ammoText.text=ammo+" I 2";
     }
 }
