@@ -16,7 +16,7 @@ public class Meniu : MonoBehaviour {
         }
     }
     IEnumerator RollCredits() {
-        Vector3 lol=credits.transform.position;
+        Vector3 start=credits.transform.position;
         // 600 steps of one unit, each at least 0.01 s, raise the credits 600 units over 6 seconds
         // or more.
         for (float i = 1; i <= 600; i++) {
@@ -26,6 +26,6 @@ public class Meniu : MonoBehaviour {
         }
         GameObject.Find("credits").SetActive(false);
         // The start position is restored so the next run scrolls from the same place.
-        credits.transform.position = lol;
+        credits.transform.position = start;
     }
 }
