@@ -14,11 +14,11 @@ public class movement : MonoBehaviour
     public float walkSpeed = .01f;
     [Range(0, 10)]
     public float sprintSpeed = .01f;
-    float defaultSpeed;
+    float currentSpeed;
     // Start is called before the first frame update
     void Start()
     {
-        defaultSpeed = walkSpeed;
+        currentSpeed = walkSpeed;
     }
 
     void Update()
@@ -26,32 +26,32 @@ public class movement : MonoBehaviour
         //sprint
         if(Input.GetKey(KeyCode.LeftShift) && !Input.GetButton("Fire2"))
         {
-            defaultSpeed = sprintSpeed;
+            currentSpeed = sprintSpeed;
         }
         else
         {
-            defaultSpeed = walkSpeed;
+            currentSpeed = walkSpeed;
         }
         //miscarea
         if (Input.GetKey(forwardKey))
         {
             // TransformDirection makes movement follow the facing, and diagonal keys add both
             // vectors.
-            transform.position += transform.TransformDirection(0, 0, defaultSpeed) * Time.deltaTime;
+            transform.position += transform.TransformDirection(0, 0, currentSpeed) * Time.deltaTime;
         }
         if (Input.GetKey(backKey))
         {
-            transform.position += transform.TransformDirection(0, 0, -defaultSpeed) * Time.deltaTime;
+            transform.position += transform.TransformDirection(0, 0, -currentSpeed) * Time.deltaTime;
         }
         if (Input.GetKey(leftKey))
         {
             // Strafing runs at 80% of the current speed. For example, a speed of 5 gives 4 units
             // per second sideways.
-            transform.position += transform.TransformDirection(-defaultSpeed * .8f, 0, 0) * Time.deltaTime;
+            transform.position += transform.TransformDirection(-currentSpeed * .8f, 0, 0) * Time.deltaTime;
         }
         if (Input.GetKey(rightKey))
         {
-            transform.position += transform.TransformDirection(defaultSpeed * .8f, 0, 0) * Time.deltaTime;
+            transform.position += transform.TransformDirection(currentSpeed * .8f, 0, 0) * Time.deltaTime;
         }
 
         //misca camera
