@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class DestroyOnLoad : MonoBehaviour {
-    int x = 0;
+    int frames = 0;
     void Update() {
-        x++;
+        frames++;
         // The object lasts through its first Update and is destroyed on the second.
-        if (x > 1) {
+        if (frames > 1) {
             Destroy(gameObject);
         }
     }
